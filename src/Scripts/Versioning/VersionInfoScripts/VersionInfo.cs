@@ -246,8 +246,7 @@ namespace Versioning
 
             try
             {
-                Version versionNum = new Version(versionStr);
-                return versionNum.ToString(count); // Only pick out the 'major.minor' version. We don't care about the revision number here.
+                return new Version(versionStr).ToString(count); // Only pick out the 'major.minor' version. We don't care about the revision number here.
             }
             catch
             {
